@@ -223,6 +223,7 @@ public class OneHundredPrisonersScript : MonoBehaviour {//our main game loop
         if (day > max) max = day;
         if (day < min) min = day;
         Debug.Log(trials + " trials: " + min + " days min, " + max + " days max, " + sum / trials + " days average (" + sum / trials / 365 + " years)");
+        trials++;
 
     }
 

@@ -101,7 +101,9 @@ public class JobTests : Played
 		}
 		seen = run("key T");
 		Assert.Contains("screen: \"Warden: Every prisoner has visited, so you can go free. [GAME FINISHED]\" at (64 176 512 128)", seen);
-		Assert.Matches(@"\d+ trials: \d+ days min, \d+ days max, \d+ days average \(\d+ years\)", seen);
+		Match statistics = Regex.Match(seen, @"(\d+) trials: (\d+) days min, (\d+) days max, (\d+) days average \((\d+) years\)");
+		Assert.Equal("2", statistics.Groups[1].Value);
+		Assert.InRange(int.Parse(statistics.Groups[4].Value), int.Parse(statistics.Groups[2].Value), int.Parse(statistics.Groups[3].Value));
 	}
 
 	[Fact]
