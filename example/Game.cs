@@ -24,6 +24,7 @@ public class Game
 	public Game(int seed)
 	{
 		GameObject.liveObjects.Clear();
+		GUI.drawn.Clear();
 		Input.keysDown.Clear();
 		Input.keysUp.Clear();
 		Application.quitRequested = false;
