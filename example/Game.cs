@@ -11,7 +11,7 @@ public class Game
 	const float frameTime = 0.02f;
 
 	readonly GameObject player;
-	readonly List<(GameObject trigger, Vector3 min, Vector3 max)> triggers = new List<(GameObject, Vector3, Vector3)>();
+	readonly List<(GameObject trigger, Vector3 halfSize)> triggers = new List<(GameObject, Vector3)>();
 
 	public static void Main(string[] args)
 	{
@@ -76,16 +76,16 @@ public class Game
 
 		GameObject allower = place("TurnEndAllower", 0, 1, -2.5f);
 		allower.AddComponent<TurnEndAllowerScript>();
-		triggers.Add((allower, new Vector3(-1.5f, 0, -3), new Vector3(1.5f, 2, -2)));
+		triggers.Add((allower, new Vector3(1.5f, 1, 0.5f)));
 		GameObject ender = place("TurnEnder", 0, 1, 0);
 		ender.AddComponent<TurnEnderScript>();
-		triggers.Add((ender, new Vector3(-1, 0, -0.25f), new Vector3(1, 2, 0.25f)));
+		triggers.Add((ender, new Vector3(1, 1, 0.25f)));
 
 		Console.WriteLine("Layout (x y z; you face +z, the cell is at z < 0, its doorway at z = 0, the room beyond):");
 		foreach (GameObject o in new[] { player, GameObject.FindGameObjectWithTag("TheLightSwitchAngleTransform"), GameObject.FindGameObjectWithTag("TheEndGameButtonAngleTransform") })
 			Console.WriteLine("  " + o.name + " at " + show(o.transform.position));
 		foreach (var t in triggers)
-			Console.WriteLine("  " + t.trigger.name + " trigger, a box from " + show(t.min) + " to " + show(t.max));
+			Console.WriteLine("  " + t.trigger.name + " trigger, a box around " + show(t.trigger.transform.position) + " reaching " + show(t.halfSize) + " each way");
 
 		List<GameObject> scene = GameObject.liveObjects.ToList();
 		scene.ForEach(o => o.SendMessage("Awake"));
@@ -158,12 +158,13 @@ public class Game
 		Vector3 from = player.transform.position;
 		player.transform.position = to;
 		foreach (var t in triggers)
-			if (!inside(from, t.min, t.max) && inside(to, t.min, t.max))
+			if (!inside(from, t.trigger.transform.position, t.halfSize) && inside(to, t.trigger.transform.position, t.halfSize))
 				t.trigger.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
 	}
 
-	static bool inside(Vector3 v, Vector3 min, Vector3 max)
+	static bool inside(Vector3 v, Vector3 centre, Vector3 halfSize)
 	{
-		return v.x >= min.x && v.x <= max.x && v.y >= min.y && v.y <= max.y && v.z >= min.z && v.z <= max.z;
+		Vector3 d = v - centre;
+		return Math.Abs(d.x) <= halfSize.x && Math.Abs(d.y) <= halfSize.y && Math.Abs(d.z) <= halfSize.z;
 	}
 }
