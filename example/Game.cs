@@ -108,10 +108,14 @@ public class Game
 	{
 		List<GameObject> scene = GameObject.liveObjects.ToList();
 		scene.ForEach(o => o.SendMessage("Update"));
-		GUI.drawn.Clear();
-		foreach (GameObject o in scene) {
-			GUI.color = Color.white;
-			o.SendMessage("OnGUI");
+		// The engine calls OnGUI once for each GUI event of the frame; only Repaint's draws are seen.
+		foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
+			Event.current = new Event { type = type };
+			GUI.drawn.Clear();
+			foreach (GameObject o in scene) {
+				GUI.color = Color.white;
+				o.SendMessage("OnGUI");
+			}
 		}
 		Input.keysDown.Clear();
 		Input.keysUp.Clear();

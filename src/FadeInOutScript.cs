@@ -41,12 +41,11 @@ public class FadeInOutScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// OnGUI can run more than once per frame, so the fade may advance faster than fadeRate per
-	/// second.
+	/// OnGUI can run more than once per frame, so the fade advances on the Repaint event alone.
 	/// </summary>
 	void OnGUI() {//Fades gui alpha
 		
-		if(!finishedPreviousFade) {
+		if(!finishedPreviousFade && Event.current.type == EventType.Repaint) {
 			// At 0.3 per second a full fade from 1 to 0 takes about 3.3 seconds.
 			alpha+= fadeDirection*fadeRate*Time.deltaTime; //fadeDirection = direction, fadeRate = rate it fades, deltatime ensures it fades at the same rate no matter what the frame rate is
 			alpha = Mathf.Clamp01(alpha); //makes sure that the alpha of the fadetexture stays between 1 and 0

@@ -149,6 +149,14 @@ namespace UnityEngine
 
 	/// <summary>There is no renderer: each draw is kept (text or texture, rect, colour) until the host
 	/// clears the list before the next OnGUI pass, so it holds what the last pass drew.</summary>
+	public enum EventType { Repaint, Layout }
+
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
+	}
+
 	public static class GUI
 	{
 		public class Drawn
