@@ -147,8 +147,6 @@ namespace UnityEngine
 		public static bool showCursor = true;
 	}
 
-	/// <summary>There is no renderer: each draw is kept (text or texture, rect, colour) until the host
-	/// clears the list before the next OnGUI pass, so it holds what the last pass drew.</summary>
 	public enum EventType { Repaint, Layout }
 
 	public class Event
@@ -157,6 +155,8 @@ namespace UnityEngine
 		public EventType type;
 	}
 
+	/// <summary>There is no renderer: each draw is kept (text or texture, rect, colour) until the host
+	/// clears the list before the next OnGUI pass, so it holds what the last pass drew.</summary>
 	public static class GUI
 	{
 		public class Drawn
