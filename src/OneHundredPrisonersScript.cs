@@ -7,9 +7,9 @@ public class OneHundredPrisonersScript : MonoBehaviour {//our main game loop
     public GameObject prisonerObject;
 
     /// <summary>
-    /// Must match PrisonerScript.N, because the collector's count is compared against that value.
+    /// Taken from PrisonerScript.N, because the collector's count is compared against that value.
     /// </summary>
-    int N = 100;//number of prisoners
+    int N = PrisonerScript.N;//number of prisoners
 	private GameObject theLightSwitchObject;
 	private GameObject theCellDoorObject;
 	private GameObject theFadeEffectObject;
